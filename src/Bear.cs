@@ -3,6 +3,8 @@ using UnityEngine;
 public partial class Bear : MonoBehaviour
 {
     public float speed = 2.5f;
+    public AudioClip punchSound;
+    Rigidbody2D myRb;
 
     void Start()
     {

@@ -2,6 +2,8 @@ using UnityEngine;
 
 public partial class BrickSpawner : MonoBehaviour
 {
+    public GameObject brick;
+
     void Update()
     {
         if (!BrickExists())

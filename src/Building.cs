@@ -3,6 +3,8 @@ using UnityEngine;
 public partial class Building : MonoBehaviour
 {
     public Sprite[] brickSprites = new Sprite[6];
+    public GameObject myWinText, myPlayer, otherPlayer;
+    int index;
 
     public void Build()
     {

@@ -4,6 +4,14 @@ public partial class Player : MonoBehaviour
 {
     public float speed = 2f;
     public float climbSpeed = 2f;
+    public KeyCode leftButton, rightButton, climbUpButton, climbDownButton;
+    public LayerMask climable;
+    public bool hasBrick;
+    public GameObject brickGizmo;
+    Rigidbody2D myRb;
+    Collider2D myCollider;
+    Animator myAnim;
+    float defaultGravity;
 
     void Start()
     {
