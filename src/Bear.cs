@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public partial class Bear : MonoBehaviour
+public class Bear : MonoBehaviour
 {
     public float speed = 2.5f;
     public AudioClip punchSound;

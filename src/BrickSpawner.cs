@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public partial class BrickSpawner : MonoBehaviour
+public class BrickSpawner : MonoBehaviour
 {
     public GameObject brick;
 

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public partial class Building : MonoBehaviour
+public class Building : MonoBehaviour
 {
     public Sprite[] brickSprites = new Sprite[6];
     public GameObject myWinText, myPlayer, otherPlayer;
