@@ -17,7 +17,7 @@ public class BrickSpawner : MonoBehaviour
         {
             // A spawn point holds a brick as its child, so any child under any point means one is
             // live.
-            if (transform.GetChild(i).transform.childCount > 0) return true;
+            if (transform.GetChild(i).childCount > 0) return true;
         }
         return false;
     }
